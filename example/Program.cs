@@ -54,10 +54,10 @@ public class Scene
 		touchpad = Child("Touchpad", Add<Camera>("Touch camera"), true).AddComponent<CNTouchpad>();
 	}
 
-	// At the dock, a frame a second.
+	// Into the dock, then there a frame a second.
 	public void Dock(int seconds)
 	{
-		for (int i = 0; i < seconds; i++) { boat.gameObject.SendMessage("OnTriggerStay", dock); PlayerLoop.Step(1); }
+		for (int i = 0; i < seconds; i++) { boat.gameObject.SendMessage(i == 0 ? "OnTriggerEnter" : "OnTriggerStay", dock); PlayerLoop.Step(1); }
 	}
 
 	static T Add<T>(string name, string tag = "Untagged") where T : Component, new() =>

@@ -17,11 +17,10 @@ public class Crash : MonoBehaviour {
 	void Update () {
 		
 	}
-	void OnTriggerStay(Collider other) {
+	void OnTriggerEnter(Collider other) {
 		if(other.gameObject.tag=="dock"){
 			temp=other.gameObject;
-			// Runs every physics step while inside, queueing a call each time; the first one fires
-			// four seconds after entry.
+			// Runs once on entry, queueing one call that fires four seconds later.
 			Invoke("waitt",4f);
 		}
 		

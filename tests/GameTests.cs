@@ -59,12 +59,13 @@ public class GameTests
 	[Fact]
 	public void FourUnbrokenSecondsAtTheDockWin()
 	{
+		scene.Dock(5);
+		Assert.True(scene.winPanel.activeSelf && scene.dock.audio.isPlaying);
+		PlayerPrefs.SetString("gameover", "");
 		scene.Dock(3);
 		Send(scene.boat, "OnTriggerExit", scene.dock);
 		PlayerLoop.Step(5);
 		Assert.Equal("", PlayerPrefs.GetString("gameover"));
-		scene.Dock(5);
-		Assert.True(scene.winPanel.activeSelf && scene.dock.audio.isPlaying);
 	}
 
 	[Fact]
