@@ -5,7 +5,7 @@ public class Crash : MonoBehaviour {
 
 	public AudioClip crash;
 	public AudioClip siren;
-	private GameObject temp;
+	private GameObject dock;
 	[HideInInspector]
 	public bool ignoreCollision=false;
 	private bool saveMeFlag=true;
@@ -19,9 +19,9 @@ public class Crash : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other) {
 		if(other.gameObject.tag=="dock"){
-			temp=other.gameObject;
+			dock=other.gameObject;
 			// Runs once on entry, queueing one call that fires four seconds later.
-			Invoke("waitt",4f);
+			Invoke("win",4f);
 		}
 		
 	}
@@ -40,9 +40,9 @@ public class Crash : MonoBehaviour {
 				saveMeFlag=false;
 				PlayerPrefs.SetInt("saveMe",PlayerPrefs.GetInt("saveMe")+1);
 				GameObject.FindGameObjectWithTag("saveMe").transform.GetChild(0).gameObject.SetActive(true);
-				Transform canvaTransform = GameObject.Find("Canvas").transform;
+				Transform canvasTransform = GameObject.Find("Canvas").transform;
 				for(int i=0;i<8;i++){
-					canvaTransform.GetChild(i).gameObject.SetActive(false);
+					canvasTransform.GetChild(i).gameObject.SetActive(false);
 				}
 				gameObject.GetComponent<AudioSource>().enabled=false;
 				transform.GetChild(0).gameObject.GetComponent<AudioSource>().enabled=false;
@@ -66,8 +66,8 @@ public class Crash : MonoBehaviour {
 		PlayerPrefs.SetString("gameover","lose");
 		GameObject.Find("UI Controller").GetComponent<UITriger>().flag=true;
 	}
-	void waitt(){
-		temp.audio.Play();
+	void win(){
+		dock.audio.Play();
 		PlayerPrefs.SetString("gameover","win");
 		GameObject.Find("UI Controller").GetComponent<UITriger>().flag=true;
 	}
